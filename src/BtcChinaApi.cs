@@ -60,6 +60,8 @@ namespace bcoin
         /// </summary>
         public static string m_strAccessKey = "";
         public static string m_strSecretKey = "";
+        public static string m_strTradeUrl = "https://api.btcchina.com/api_trade_v1.php";
+        public static string m_strTickerUrl = "https://data.btcchina.com/data/ticker";
 
         /// <summary>
         /// Returns a message for display, never throws: code 1 gives the transport text, other
@@ -507,7 +509,7 @@ namespace bcoin
         {
             stLatestPrice = new ST_LatestPrice();
 
-            string urlTicker = "https://data.btcchina.com/data/ticker";
+            string urlTicker = m_strTickerUrl;
 
             string ret = SendGetByWebRequest(urlTicker);
             JObject o = null;
@@ -573,7 +575,7 @@ namespace bcoin
             // HTTP Basic credentials: access key as the user and the hex HMAC as the password.
             string userPass = m_strAccessKey + ":" + hash;
             string base64 = Convert.ToBase64String(Encoding.ASCII.GetBytes(userPass));
-            string url = "https://api.btcchina.com/api_trade_v1.php";
+            string url = m_strTradeUrl;
             string postData = "{\"method\": \"" + strMethod + "\", \"params\": [" + strParams
                 + "], \"id\": 1}";
 
