@@ -1,0 +1,7 @@
+namespace bcoin
+{
+    public enum DataGridView_Content_Type
+    {
+        DEPTH
+    }
+}
