@@ -395,20 +395,20 @@ namespace bcoin
                     {
                         return "服务器返回数量为 0！";
                     }
-                    // Rows follow the ask count and take bids by the same index, so fewer bids
-                    // than asks throws and ends in "程序错误！"; extra bids are left out.
-                    strOut = new string[o_asks.Count + 1][];
+                    // Rows follow the longer side; the shorter side's cells stay null.
+                    int iRows = Math.Max(o_asks.Count, o_bids.Count);
+                    strOut = new string[iRows + 1][];
                     strOut[0] = new string[] { "买单数量", "买入价格", "卖出价格", "卖单数量" };
-                    for (int i = 0; i < o_asks.Count; i++)
+                    for (int i = 0; i < iRows; i++)
                     {
-                        JObject o_one_ask = (JObject)o_asks[i];
-                        JObject o_one_bid = (JObject)o_bids[i];
+                        JObject o_one_ask = (JObject)o_asks.ElementAtOrDefault(i);
+                        JObject o_one_bid = (JObject)o_bids.ElementAtOrDefault(i);
 
                         strOut[i + 1] = new string[] {
-                            o_one_bid["amount"].ToString(),  // 买入数量
-                            o_one_bid["price"].ToString(),   // 买入价格
-                            o_one_ask["price"].ToString(),   // 卖出价格
-                            o_one_ask["amount"].ToString()   // 卖出数量
+                            o_one_bid?["amount"].ToString(),  // 买入数量
+                            o_one_bid?["price"].ToString(),   // 买入价格
+                            o_one_ask?["price"].ToString(),   // 卖出价格
+                            o_one_ask?["amount"].ToString()   // 卖出数量
                         };
                     }
                     return "btcChina市场深度获取成功";
