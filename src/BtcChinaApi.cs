@@ -13,6 +13,7 @@ using Newtonsoft.Json.Linq;
 using System.Collections.Specialized;
 using System.Net.Sockets;
 using System.Web.Script.Serialization;
+using System.Globalization;
 
 namespace bcoin
 {
@@ -70,9 +71,7 @@ namespace bcoin
         /// </summary>
         public string BuyOrder(double dPrice, double dAmount)
         {
-            // ToString uses the current culture, so where the decimal mark is a comma the params
-            // list gets extra items; the same comma also separates price from amount.
-            String PARAMS = dPrice.ToString() + "," + dAmount.ToString();
+            String PARAMS = dPrice.ToString(CultureInfo.InvariantCulture) + "," + dAmount.ToString(CultureInfo.InvariantCulture);
 
             string ret = NewRequst("buyOrder", PARAMS);
             try
@@ -115,7 +114,7 @@ namespace bcoin
         /// </summary>
         public string SellOrder(double dPrice, double dAmount)
         {
-            String PARAMS = dPrice.ToString() + "," + dAmount.ToString();
+            String PARAMS = dPrice.ToString(CultureInfo.InvariantCulture) + "," + dAmount.ToString(CultureInfo.InvariantCulture);
 
             string ret = NewRequst("sellOrder", PARAMS);
             try
