@@ -31,6 +31,13 @@ namespace bcoin
             BtcChinaApi.m_strTickerUrl = "http://127.0.0.1:" + iPort + "/data/ticker";
         }
 
+        int FirstOpenOrderId()
+        {
+            string[][] aaOrder;
+            m_api.GetOpenOrder(out aaOrder);
+            return int.Parse(aaOrder[1][0]);
+        }
+
         [Fact]
         public void TickerShowsTradesAndBestPrices()
         {
@@ -91,9 +98,8 @@ namespace bcoin
         public void CancelReleasesFrozenFunds()
         {
             m_api.BuyOrder(2000, 1);
-            string[][] aaOrder;
-            m_api.GetOpenOrder(out aaOrder);
-            Assert.Equal("订单号 " + aaOrder[1][0] + " 取消成功！", m_api.CancelOrder(int.Parse(aaOrder[1][0])));
+            int iId = FirstOpenOrderId();
+            Assert.Equal("订单号 " + iId + " 取消成功！", m_api.CancelOrder(iId));
             ST_BTCC_ACCOUNT_INFO stAccount;
             m_api.GetAccountInfo(out stAccount);
             Assert.Equal(new double[] { 50000, 0 }, new[] { stAccount.dBalanceCny, stAccount.dFrozenCny });
@@ -112,9 +118,8 @@ namespace bcoin
         public void AllOrdersListCancelledOrder()
         {
             m_api.SellOrder(4000, 1);
+            m_api.CancelOrder(FirstOpenOrderId());
             string[][] aaOrder;
-            m_api.GetOpenOrder(out aaOrder);
-            m_api.CancelOrder(int.Parse(aaOrder[1][0]));
             Assert.Equal("未成交订单获取成功", m_api.GetAllOrder(out aaOrder));
             Assert.Equal(new[] { "卖出", "cancelled" }, new[] { aaOrder[1][1], aaOrder[1][6] });
         }
@@ -159,10 +164,9 @@ namespace bcoin
         public void CancelTwiceOrUnknownIsRefused()
         {
             m_api.BuyOrder(2000, 1);
-            string[][] aaOrder;
-            m_api.GetOpenOrder(out aaOrder);
-            m_api.CancelOrder(int.Parse(aaOrder[1][0]));
-            Assert.Equal("订单已经取消", m_api.CancelOrder(int.Parse(aaOrder[1][0])));
+            int iId = FirstOpenOrderId();
+            m_api.CancelOrder(iId);
+            Assert.Equal("订单已经取消", m_api.CancelOrder(iId));
             Assert.Equal("挂单没有找到", m_api.CancelOrder(999));
         }
 
