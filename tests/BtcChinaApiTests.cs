@@ -135,15 +135,16 @@ namespace bcoin
         }
 
         [Fact]
-        public void BuyUnderDecimalCommaCultureKeepsPriceAndAmount()
+        public void BuyAndSellUnderDecimalCommaCultureKeepPriceAndAmount()
         {
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
             m_api.BuyOrder(2000.5, 0.1);
+            m_api.SellOrder(4000.5, 0.2);
             Thread.CurrentThread.CurrentCulture = culture;
             string[][] aaOrder;
             m_api.GetOpenOrder(out aaOrder);
-            Assert.Equal(new[] { "2000.5", "0.1" }, new[] { aaOrder[1][2], aaOrder[1][3] });
+            Assert.Equal(new[] { "2000.5", "0.1", "4000.5", "0.2" }, new[] { aaOrder[1][2], aaOrder[1][3], aaOrder[2][2], aaOrder[2][3] });
         }
 
         [Fact]
