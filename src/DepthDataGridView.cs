@@ -39,9 +39,7 @@ namespace bcoin
                     }
                     Double iVal = Double.Parse(e.Value.ToString());
 
-                    // Only a cell whose state is exactly these three flags paints as selected; any
-                    // extra flag paints it as not selected.
-                    if (e.State == (DataGridViewElementStates.Selected | DataGridViewElementStates.Displayed | DataGridViewElementStates.Visible))
+                    if (DataGridViewElementStates.Selected == (e.State & DataGridViewElementStates.Selected))
                     {
                         e.PaintBackground(e.ClipBounds, true);
                     }
@@ -76,7 +74,10 @@ namespace bcoin
                         c = Color.Red;
                     }
 
-                    e.Graphics.FillRectangle(new SolidBrush(c), iX, e.CellBounds.Y + e.CellBounds.Height / 4, iWidth, iHeight);
+                    using (SolidBrush brush = new SolidBrush(c))
+                    {
+                        e.Graphics.FillRectangle(brush, iX, e.CellBounds.Y + e.CellBounds.Height / 4, iWidth, iHeight);
+                    }
                     // Stops the default painting, which would otherwise draw over the bar.
                     e.Handled = true;
                 }
