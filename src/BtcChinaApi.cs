@@ -623,6 +623,7 @@ namespace bcoin
             }
             catch (WebException ex)
             {
+                ex.Response?.Close();
                 // WebException 已被人为设置providerError错误码(code：1)
                 return "{\"error\":{\"code\":1,\"message\":\"" + ex.Message + "\",\"id\": 1}}";
             }
@@ -707,6 +708,7 @@ namespace bcoin
             }
             catch (WebException ex)
             {
+                ex.Response?.Close();
                 // WebException 已被人为设置providerError错误码(code：1)
                 return "{\"error\":{\"code\":1,\"message\":\"" + ex.Message + "\",\"id\": 1}}";
             }
