@@ -508,9 +508,7 @@ namespace bcoin
         {
             stLatestPrice = new ST_LatestPrice();
 
-            string urlTicker = m_strTickerUrl;
-
-            string ret = SendGetByWebRequest(urlTicker);
+            string ret = SendGetByWebRequest(m_strTickerUrl);
             JObject o = null;
 
             try
@@ -574,11 +572,10 @@ namespace bcoin
             // HTTP Basic credentials: access key as the user and the hex HMAC as the password.
             string userPass = m_strAccessKey + ":" + hash;
             string base64 = Convert.ToBase64String(Encoding.ASCII.GetBytes(userPass));
-            string url = m_strTradeUrl;
             string postData = "{\"method\": \"" + strMethod + "\", \"params\": [" + strParams
                 + "], \"id\": 1}";
 
-            return SendPostByWebRequest(url, base64, nonce, postData);
+            return SendPostByWebRequest(m_strTradeUrl, base64, nonce, postData);
         }
 
         /// <summary>
