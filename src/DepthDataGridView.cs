@@ -37,7 +37,7 @@ namespace bcoin
                     {
                         return;
                     }
-                    Double iVal = Double.Parse(e.Value.ToString());
+                    Double dVal = Double.Parse(e.Value.ToString());
 
                     if (DataGridViewElementStates.Selected == (e.State & DataGridViewElementStates.Selected))
                     {
@@ -63,13 +63,13 @@ namespace bcoin
                         // 65 px are held back so the bar leaves room for the number; the bar ends
                         // 55 px before the right edge. A value above m_dMaxAmount gives a bar
                         // wider than the cell.
-                        iWidth = (int)((iVal / m_dMaxAmount) * (e.CellBounds.Width - 65));
+                        iWidth = (int)((dVal / m_dMaxAmount) * (e.CellBounds.Width - 65));
                         iX = e.CellBounds.X + e.CellBounds.Width - 55 - iWidth;
                         c = Color.Blue;
                     }
                     else
                     {
-                        iWidth = (int)((iVal / m_dMaxAmount) * (e.CellBounds.Width - 65));
+                        iWidth = (int)((dVal / m_dMaxAmount) * (e.CellBounds.Width - 65));
                         iX = e.CellBounds.X + 55;
                         c = Color.Red;
                     }
