@@ -352,9 +352,9 @@ namespace bcoin
         /// <summary>
         /// iAmount is sent as the only param and limits the depth returned; it defaults to 200.
         /// </summary>
-        public string GetMarketDepth(out string[][] strOut, int iAmount = 200)
+        public string GetMarketDepth(out string[][] aaDepth, int iAmount = 200)
         {
-            strOut = null;
+            aaDepth = null;
 
             String PARAMS = iAmount.ToString();
 
@@ -396,14 +396,14 @@ namespace bcoin
                     }
                     // Rows follow the longer side; the shorter side's cells stay null.
                     int iRows = Math.Max(o_asks.Count, o_bids.Count);
-                    strOut = new string[iRows + 1][];
-                    strOut[0] = new string[] { "买单数量", "买入价格", "卖出价格", "卖单数量" };
+                    aaDepth = new string[iRows + 1][];
+                    aaDepth[0] = new string[] { "买单数量", "买入价格", "卖出价格", "卖单数量" };
                     for (int i = 0; i < iRows; i++)
                     {
                         JObject o_one_ask = (JObject)o_asks.ElementAtOrDefault(i);
                         JObject o_one_bid = (JObject)o_bids.ElementAtOrDefault(i);
 
-                        strOut[i + 1] = new string[] {
+                        aaDepth[i + 1] = new string[] {
                             o_one_bid?["amount"].ToString(),  // 买入数量
                             o_one_bid?["price"].ToString(),   // 买入价格
                             o_one_ask?["price"].ToString(),   // 卖出价格
