@@ -667,7 +667,7 @@ namespace bcoin
         {
             using (WebClient client = new WebClient())
             {
-                client.Headers["Content-type"] = "application/json-rpc"; ;
+                client.Headers["Content-type"] = "application/json-rpc";
                 client.Headers["Authorization"] = "Basic " + base64;
                 client.Headers["Json-Rpc-Tonce"] = tonce;
                 try
