@@ -718,15 +718,15 @@ namespace bcoin
         /// </summary>
         private string GetDateStr(string strTime)
         {
-            long it = Convert.ToInt64(strTime) * (long)TimeSpan.TicksPerSecond;
+            long iTicks = Convert.ToInt64(strTime) * TimeSpan.TicksPerSecond;
             //获取基准时间
-            DateTime dNow = new DateTime(1970, 1, 1, 0, 0, 0);
-            long iBtime = dNow.Ticks;
+            DateTime dBase = new DateTime(1970, 1, 1, 0, 0, 0);
+            long iBtime = dBase.Ticks;
             //获取基础时间加上日期
-            long slNowTime = iBtime + it;
+            long iTime = iBtime + iTicks;
 
             //获取日期
-            DateTime dDateTime = new DateTime(slNowTime);
+            DateTime dDateTime = new DateTime(iTime);
             dDateTime = dDateTime.ToLocalTime();
             string strDateTime = dDateTime.ToString("yy-MM-dd HH:mm:ss");
 
